@@ -1,0 +1,4 @@
+public static class GizmoManager
+{
+    public static bool Show = true;
+}

@@ -1,0 +1,4 @@
+public interface IRestart
+{
+    void Restart();
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SkipBtn : MonoBehaviour
+{
+    public void Refresh()
+    {
+        gameObject.SetActive(true);
+    }
+}
