@@ -6,7 +6,8 @@ using UnityEngine.UI;
 
 Scene.Build();
 Engine.Frame();
-Console.WriteLine("commands: click NAME, press X Y, release, wait SECONDS, show");
+var help = "commands: click NAME, press X Y, release, wait SECONDS, show";
+Console.WriteLine(help);
 string line;
 while ((line = Console.ReadLine()) != null)
 {
@@ -33,7 +34,7 @@ while ((line = Console.ReadLine()) != null)
                     Show(transform, "");
             break;
         default:
-            Console.WriteLine("commands: click NAME, press X Y, release, wait SECONDS, show");
+            Console.WriteLine(help);
             break;
     }
     Engine.Frame();

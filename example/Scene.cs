@@ -24,11 +24,6 @@ public static class Scene
         return Make(name, parent, types.Prepend(typeof(T)).ToArray()).GetComponent<T>();
     }
 
-    static TextMeshProUGUI Label(string name, Transform parent)
-    {
-        return Add<TextMeshProUGUI>(name, parent);
-    }
-
     static Sprite Art(string name)
     {
         return new Sprite { name = name };
@@ -49,7 +44,7 @@ public static class Scene
         var counter = Add<IconValueSet>(name, parent);
         counter.icon = Add<Image>("Icon", counter.transform);
         counter.icon.sprite = Art(name);
-        counter.label = Label("Value", counter.transform);
+        counter.label = Add<TextMeshProUGUI>("Value", counter.transform);
         counter.label.alignment = TextAlignmentOptions.Center;
         counter.offset = -30;
         return counter.label;
@@ -74,7 +69,7 @@ public static class Scene
         ui.topBar = (RectTransform)Make("TopBar", canvas).transform;
         ui.topBar.gameObject.SetActive(false);
         ui.levelLabel = Add<LevelLabel>("LevelLabel", ui.topBar, typeof(Button));
-        ui.levelLabel.label = Label("Label", ui.levelLabel.transform);
+        ui.levelLabel.label = Add<TextMeshProUGUI>("Label", ui.levelLabel.transform);
         ui.coinLabel = Counter("Coins", ui.topBar);
         ui.diamondLabel = Counter("Diamonds", ui.topBar);
         ui.retryBtn = Add<RetryBtn>("RetryBtn", ui.topBar, typeof(Button));
@@ -88,8 +83,8 @@ public static class Scene
         var slot = ui.levelSelectUI.slotTemplate = Add<LevelSelectSlot>("Slot", prefabs.transform, typeof(Button), typeof(Image));
         slot.button = slot.GetComponent<Button>();
         slot.whiteImg = slot.GetComponent<Image>();
-        slot.label = Label("Number", slot.transform);
-        slot.tutorIDLabel = Label("TutorID", slot.transform);
+        slot.label = Add<TextMeshProUGUI>("Number", slot.transform);
+        slot.tutorIDLabel = Add<TextMeshProUGUI>("TutorID", slot.transform);
         slot.img = Add<RawImage>("Thumb", slot.transform);
 
         var page = ui.skinPage = Add<HeliSkinPage>("SkinPage", canvas);
@@ -109,10 +104,10 @@ public static class Scene
         var coinIcon = Add<Image>("CoinIcon", page.purchaseBtn.transform, typeof(CustomDisableImg));
         coinIcon.sprite = Art("coin");
         coinIcon.GetComponent<CustomDisableImg>().disableSprite = Art("coin_disabled");
-        page.purchaseLabel = Label("Cost", page.purchaseBtn.transform);
+        page.purchaseLabel = Add<TextMeshProUGUI>("Cost", page.purchaseBtn.transform);
         page.freeBtn = Add<Button>("FreeBtn", page.transform, typeof(Animator));
         page.timerBtn = Make("TimerBtn", page.transform);
-        page.timerLabel = Label("Timer", page.timerBtn.transform);
+        page.timerLabel = Add<TextMeshProUGUI>("Timer", page.timerBtn.transform);
 
         var unlock = ui.unlockPage = Add<UnlockPage>("UnlockPage", canvas, typeof(Button));
         unlock.gameObject.SetActive(false);
@@ -125,7 +120,7 @@ public static class Scene
 
         var sign = Add<HelpMeSign>("HelpMeSign", canvas);
         sign.transform.localPosition = new Vector3(100, 200);
-        sign.childs = new[] { "UpRight", "DownRight", "UpLeft", "DownLeft" }.Select(n => Make("Arrow" + n, sign.transform)).ToArray();
+        sign.childs = Enumerable.Range(0, 4).Select(i => Make("Arrow" + i, sign.transform)).ToArray();
         Add<Animator>("SignAnim", sign.transform);
         sign.SetDir(1, 1);
 

@@ -4,7 +4,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -39,16 +38,14 @@ namespace UnityEngine
                         continue;
                     if (value is Object[] array)
                     {
-                        array = (Object[])array.Clone();
+                        value = array = (Object[])array.Clone();
                         for (int i = 0; i < array.Length; i++)
-                            array[i] = array[i] is not null && map.TryGetValue(array[i], out var item) ? item : array[i];
-                        value = array;
+                            array[i] = (Object)Remap(array[i]);
                     }
-                    else if (value is Object o && map.TryGetValue(o, out var mapped))
-                        value = mapped;
-                    field.SetValue(pair.Value, value);
+                    field.SetValue(pair.Value, Remap(value));
                 }
             }
+            object Remap(object value) => value is Object o && map.TryGetValue(o, out var mapped) ? mapped : value;
             clone.name = source.name + "(Clone)";
             clone.SetActive(source.activeSelf);
             return (T)map[original];
@@ -78,9 +75,7 @@ namespace UnityEngine
         {
             this.name = name;
             all.Add(this);
-            transform = (Transform)AddComponent(types.FirstOrDefault(typeof(Transform).IsAssignableFrom) ?? typeof(Transform));
-            foreach (var type in types.Where(t => !typeof(Transform).IsAssignableFrom(t)))
-                AddComponent(type);
+            transform = (Transform)AddComponent(types.Contains(typeof(RectTransform)) ? typeof(RectTransform) : typeof(Transform));
         }
 
         public bool activeSelf { get; internal set; } = true;

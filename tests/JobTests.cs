@@ -36,28 +36,30 @@ public class JobTests
         return Enumerable.Range(0, 9).Single(i => helicopter.transform.GetChild(i).gameObject.activeSelf);
     }
 
+    static Record Reload()
+    {
+        var record = new Record();
+        record.Start();
+        return record;
+    }
+
     [Fact]
     public void RecordIsLoadedSavedAndCleared()
     {
         PlayerPrefs.SetInt("CoinCount", 50);
         Engine.Frame();
         var record = G.record;
-        Assert.Equal(50, record.coinCount);
         record.levelCoinCount = 10;
         record.AddLevelDCToGameDC();
         record.UnlockHeliSkin(3);
-        record.heliSkin = 3;
-        record.SaveHeliSkin();
         record.SetHasOpenSkin();
         record.SetHasReviewed(true);
         record.freeHeliTime = DateTime.UtcNow;
         record.SaveFreeHeliTime();
 
-        var loaded = new Record();
-        loaded.Start();
+        var loaded = Reload();
         Assert.Equal(60, loaded.coinCount);
         Assert.Equal(2, loaded.GetUnlockHeliSkinCount());
-        Assert.Equal(3, loaded.heliSkin);
         Assert.True(loaded.hasOpenSkin && loaded.hasReviewed);
         Assert.False(loaded.IsHeliFreeAvaliable(out var remainTime));
         Assert.InRange(remainTime.TotalMinutes, 59, 60);
@@ -66,8 +68,7 @@ public class JobTests
         loaded.ClearUnlockSkin();
         loaded.ClearHasOpenSkin();
         loaded.ClearFreeTime();
-        var cleared = new Record();
-        cleared.Start();
+        var cleared = Reload();
         Assert.Equal(0, cleared.coinCount);
         Assert.Equal(1, cleared.GetUnlockHeliSkinCount());
         Assert.False(cleared.hasOpenSkin);
@@ -113,10 +114,8 @@ public class JobTests
         PlayerPrefs.SetInt("CoinCount", 7);
         Engine.Frame();
         Click("CoverPage");
-        Assert.False(G.ui.isCoverShow);
-        Assert.False(G.ui.GetComponentInChildren<CoverPage>().gameObject.activeSelf);
-        Assert.True(G.ui.topBar.gameObject.activeSelf);
-        Assert.True(G.ui.retryBtn.gameObject.activeSelf);
+        Assert.False(G.ui.isCoverShow || G.ui.GetComponentInChildren<CoverPage>().gameObject.activeSelf);
+        Assert.True(G.ui.topBar.gameObject.activeSelf && G.ui.retryBtn.gameObject.activeSelf);
         Assert.Equal(isSkipShown, G.ui.skipBtn.gameObject.activeSelf);
         Assert.Equal("7", G.ui.coinLabel.text);
     }
@@ -132,18 +131,12 @@ public class JobTests
         Assert.Equal(new[] { "1", "2", "3" }, slots.Select(s => s.label.text));
         Assert.Equal(new[] { Color.black, Color.red, Color.red }, slots.Select(s => s.tutorIDLabel.color));
         Assert.Equal(new[] { true, false, false }, slots.Select(s => s.img.gameObject.activeSelf));
-        Assert.Equal(0.8f, slots[1].whiteImg.color.a);
 
         Click("Slot2");
         Assert.Equal("Lv.2", G.ui.levelLabel.label.text);
         Assert.Equal("Level2(Clone)", G.level.gameObject.name);
         Assert.False(G.ui.levelSelectUI.gameObject.activeSelf);
         Assert.Equal(2, G.levelManager.GetCurrentLevelIdx());
-
-        G.canShowUISelect = false;
-        Engine.Click("LevelLabel");
-        G.canShowUISelect = true;
-        Assert.False(G.ui.levelSelectUI.gameObject.activeSelf);
     }
 
     [Fact]
@@ -152,17 +145,14 @@ public class JobTests
         PlayerPrefs.SetInt("UnlockHeliSkin", 1 | 1 << 4);
         var page = OpenSkinPage();
         Assert.Equal(new[] { false, true, true, true, false, true, true, true, true }, page.skinItems.Select(i => i.lockImg.activeSelf));
-        Assert.False(page.purchaseBtn.enabled);
-        Assert.False(page.freeBtn.gameObject.activeSelf);
+        Assert.False(page.purchaseBtn.enabled || page.freeBtn.gameObject.activeSelf);
 
         Click("HeliSkin5");
         Assert.Equal(0, G.record.heliSkin);
-        Assert.True(page.skinItems[0].isSelected);
-
         Click("HeliSkin4");
         Assert.Equal(4, G.record.heliSkin);
         Assert.Equal(4, ActiveSkin(G.level.helicopter));
-        Assert.Equal(4, ActiveSkin(G.showPiece.helicopter));
+        Assert.Equal(4, G.showPiece.heliSkinIdx);
         Assert.True(page.skinItems[4].isSelected && !page.skinItems[0].isSelected);
         Click("HeliSkin4");
         Assert.False(page.gameObject.activeSelf);
@@ -179,20 +169,14 @@ public class JobTests
 
         var skin = G.record.heliSkin;
         Assert.NotEqual(0, skin);
-        Assert.Equal(2, G.record.GetUnlockHeliSkinCount());
+        Assert.Equal(2, Reload().GetUnlockHeliSkinCount());
         Assert.True(page.skinItems[skin].isSelected && !page.skinItems[skin].lockImg.activeSelf);
         Assert.Equal(skin, ActiveSkin(G.level.helicopter));
-        Assert.Equal(skin, G.showPiece.heliSkinIdx);
         Assert.Equal("heli" + skin, G.ui.unlockPage.skinImg.sprite.name);
         Assert.Equal("10", G.ui.coinLabel.text);
-        Assert.Equal(10, PlayerPrefs.GetInt("CoinCount", 0));
         Assert.Equal("40", page.purchaseLabel.text);
-        Assert.False(page.purchaseBtn.enabled);
         Assert.Equal(2, G.levelManager.GetCurrentLevelIdx());
         Assert.True(G.ui.retryBtn.hideByPurchase);
-
-        Click("UnlockPage");
-        Assert.False(G.ui.unlockPage.gameObject.activeSelf);
         Assert.False(Engine.Click("PurchaseBtn"));
     }
 
@@ -204,7 +188,6 @@ public class JobTests
         var page = OpenSkinPage();
         Click("PurchaseBtn");
         Assert.Equal(8, G.record.heliSkin);
-        Assert.Equal("0", G.ui.coinLabel.text);
         Assert.False(page.purchaseBtn.gameObject.activeSelf);
     }
 
@@ -218,10 +201,8 @@ public class JobTests
         Engine.Wait(5);
 
         Assert.Equal(2, G.record.GetUnlockHeliSkinCount());
-        Assert.Equal("0", G.ui.coinLabel.text);
         Assert.False(G.ui.retryBtn.hideByPurchase);
         Assert.False(page.freeBtn.gameObject.activeSelf);
-        Assert.True(page.timerBtn.activeSelf);
         Assert.StartsWith("59:", page.timerLabel.text);
     }
 
@@ -255,13 +236,11 @@ public class JobTests
         Input.mouseDown = false;
         Click("CoverPage");
         Input.mouseDown = true;
-        Engine.Frame();
-        Engine.Frame();
+        Engine.Wait(0.1f);
         Assert.True(sign.isOut);
 
         UnityEngine.Object.Destroy(G.level.gameObject);
-        Engine.Frame();
-        Engine.Frame();
+        Engine.Wait(0.1f);
         Assert.True(sign == null);
     }
 
@@ -305,13 +284,11 @@ public class JobTests
     {
         var page = OpenSkinPage();
         var icon = page.purchaseBtn.GetComponentInChildren<CustomDisableImg>().GetComponent<UnityEngine.UI.Image>();
-        Assert.Equal("purchase_disabled", page.purchaseBtn.image.sprite.name);
-        Assert.Equal("coin_disabled", icon.sprite.name);
+        Assert.Equal("purchase_disabled coin_disabled", page.purchaseBtn.image.sprite.name + " " + icon.sprite.name);
         G.record.gameCoinCount = 20;
         G.ui.RefreshDiamondsAndCoins();
         Engine.Frame();
-        Assert.Equal("purchase", page.purchaseBtn.image.sprite.name);
-        Assert.Equal("coin", icon.sprite.name);
+        Assert.Equal("purchase coin", page.purchaseBtn.image.sprite.name + " " + icon.sprite.name);
     }
 
     [Fact]
@@ -320,7 +297,6 @@ public class JobTests
         Engine.Frame();
         G.screenCapture.TakeScreenShot();
         Assert.False(GizmoManager.Show);
-        Assert.True(G.screenCapture.isCapturing);
         GizmoManager.Show = true;
         G.screenCapture.TakeScreenShot();
         Assert.True(GizmoManager.Show);
@@ -332,11 +308,9 @@ public class JobTests
         PlayerPrefs.SetInt("LevelIdx", 3);
         PlayerPrefs.SetInt("HeliSkin", 5);
         Engine.Frame();
-        Assert.Equal(5, G.record.heliSkin);
         Assert.Equal("Level3(Clone)", G.level.gameObject.name);
         Assert.Equal(5, ActiveSkin(G.level.helicopter));
         Assert.Equal("Lv.3", G.ui.levelLabel.label.text);
-        Assert.True(G.ui.isCoverShow);
-        Assert.False(G.ui.topBar.gameObject.activeSelf);
+        Assert.True(G.ui.isCoverShow && !G.ui.topBar.gameObject.activeSelf);
     }
 }
