@@ -144,7 +144,7 @@ namespace UnityEngine
     // Keys are kept in a file of key=value lines, so they last between runs.
     public static class PlayerPrefs
     {
-        public static string path = "PlayerPrefs.txt";
+        const string path = "PlayerPrefs.txt";
         static Dictionary<string, string> values;
 
         static Dictionary<string, string> Values => values ??= File.Exists(path)
