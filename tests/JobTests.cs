@@ -162,6 +162,7 @@ public class JobTests
     public void PurchaseUnlocksARandomLockedSkinForCoins()
     {
         PlayerPrefs.SetInt("CoinCount", 30);
+        Wb.ADManager.Instance.adReady = true;
         var page = OpenSkinPage();
         Assert.Equal("20", page.purchaseLabel.text);
         Click("PurchaseBtn");
@@ -178,6 +179,7 @@ public class JobTests
         Assert.Equal(2, G.levelManager.GetCurrentLevelIdx());
         Assert.True(G.ui.retryBtn.hideByPurchase);
         Assert.False(Engine.Click("PurchaseBtn"));
+        Assert.True(Engine.Click("FreeBtn") && page.freeBtn.GetComponent<Animator>().enabled);
     }
 
     [Fact]

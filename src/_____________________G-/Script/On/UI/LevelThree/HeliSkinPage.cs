@@ -83,7 +83,7 @@ public class HeliSkinPage : MonoBehaviour
     void Update()
     {
         //按钮控制
-        freeBtn.enabled = freeBtn.enabled && !isUnlocking;
+        freeBtn.enabled = !isUnlocking;
 
         bool Btn_Active = !isAllUnlocked;
         bool Purchase_Btn_Active = !isAllUnlocked;
