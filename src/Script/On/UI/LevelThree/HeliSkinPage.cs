@@ -78,35 +78,35 @@ public class HeliSkinPage : MonoBehaviour
         freeBtnAnim = freeBtn.GetComponent<Animator>();
     }
 
-    bool Rotary_Mfzs;
+    bool isFreeAdReady;
 
     void Update()
     {
         //按钮控制
         freeBtn.enabled = !isUnlocking;
 
-        bool Btn_Active = !isAllUnlocked;
-        bool Purchase_Btn_Active = !isAllUnlocked;
-        bool Timer_Btn_Active = !isAllUnlocked;
+        bool purchaseBtnActive = !isAllUnlocked;
+        bool freeBtnActive = !isAllUnlocked;
+        bool timerBtnActive = !isAllUnlocked;
 
         if (!G.record.IsHeliFreeAvaliable(out var remainTime))
         {
             timerLabel.text = remainTime.ToString("mm\\:ss");
-            Purchase_Btn_Active = false;
+            freeBtnActive = false;
 
         }
         else
         {
-            Timer_Btn_Active = false;
+            timerBtnActive = false;
             
         }
 
-        purchaseBtn.gameObject.SetActive(Btn_Active);
+        purchaseBtn.gameObject.SetActive(purchaseBtnActive);
 
-        if (Rotary_Mfzs)
+        if (isFreeAdReady)
         {
-            freeBtn.gameObject.SetActive(Purchase_Btn_Active);
-            timerBtn.SetActive(Timer_Btn_Active);
+            freeBtn.gameObject.SetActive(freeBtnActive);
+            timerBtn.SetActive(timerBtnActive);
         }
         else
         {
@@ -152,7 +152,7 @@ public class HeliSkinPage : MonoBehaviour
             item.isSelected = G.record.heliSkin == i;
         }
 
-        Rotary_Mfzs = Wb.ADManager.Instance.IsAdReady("rotary_mfzs");
+        isFreeAdReady = Wb.ADManager.Instance.IsAdReady("rotary_mfzs");
         Wb.TjManager.Instance.TJCustomEvent("onVideoShow", "hdyj_AD_rotary");
     }
 
