@@ -72,14 +72,14 @@ public class PathRecorder : MonoBehaviour , IRestart
 
         if (from == 0)  // 2023 10 28 起始位置合理性
         {
-            float ss;
+            float segmentLen;
             for (int i = 1; i < posList.Count; i++)
             {
-                ss = lenList[i - 1];
+                segmentLen = lenList[i - 1];
 
-                if (ss < dis)
+                if (segmentLen < dis)
                 {
-                    dis -= ss;
+                    dis -= segmentLen;
                 }
                 else
                 {
@@ -103,14 +103,14 @@ public class PathRecorder : MonoBehaviour , IRestart
             }
 
             Vector3 startPos = posList[0];
-            float ss;
+            float segmentLen;
             for (int i = posList.Count; i >= 2; i--)
             {
-                ss = lenList[i - 2];
+                segmentLen = lenList[i - 2];
 
-                if (ss < dis)
+                if (segmentLen < dis)
                 {
-                    dis -= ss;
+                    dis -= segmentLen;
                 }
                 else
                 {
